@@ -45,7 +45,7 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
 
         /// <summary>
         /// Each frame index from 0 to FrameCount - 1 gets one list. That list holds any clock
-        /// ticks, one ball update and one update per player.
+        /// ticks and goals, one ball update and one update per player.
         /// </summary>
         private Dictionary<int, IList<IGameUpdate>> updatesByFrame = new Dictionary<int, IList<IGameUpdate>>();
 
@@ -233,6 +233,8 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
             }
 
             CreateClockUpdates(result, updates);
+            CreateScoreUpdates(result.Score1Updates, GameTeam.Team1, updates);
+            CreateScoreUpdates(result.Score2Updates, GameTeam.Team2, updates);
             CreateBallUpdates(result, updates);
             CreatePlayerUpdates(result, updates);
         }
@@ -244,6 +246,14 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
                 // TimeUpdates[i] is the frame at which the clock shows i + 1 seconds. Every entry
                 // must be below FrameCount, or the dictionary lookup throws.
                 updates[frameIndex].Add(new ClockUpdate(clock, TimeSpan.FromSeconds(i + 1)));
+            }
+        }
+
+        private void CreateScoreUpdates(int[] scoreUpdates, GameTeam team, IDictionary<int, IList<IGameUpdate>> updates)
+        {
+            for (int i = 0; i < scoreUpdates.Length; i++) {
+                // scoreUpdates[i] is the frame at which the team's score becomes i + 1.
+                updates[scoreUpdates[i]].Add(new ScoreUpdate(score, team, i + 1));
             }
         }
 
@@ -372,7 +382,9 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
                     // The loop steps one frame at a time so that no frame's updates are skipped
                     // when a tick spans several frames.
                     previousFrameIndex += IsRewinding ? - 1 : 1;
-                    PerformUpdates(updatesByFrame[previousFrameIndex], elapsedTime, IsRewinding);
+                    // Going forward the frame reached is performed; going back the frame left is
+                    // reverted.
+                    PerformUpdates(updatesByFrame[IsRewinding ? previousFrameIndex + 1 : previousFrameIndex], elapsedTime, IsRewinding);
                 }
 
                 // process current frame

@@ -140,6 +140,23 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Tests
         }
 
         [Fact]
+        public void GoalsShowForTheirTeamAndRewindTakesThemBack()
+        {
+            Start(gameData);
+            ViewModel.Speed = 5;
+            Assert.True(RunUntil(() => ViewModel.Score.Score1 == 1));
+            Assert.Equal(0, ViewModel.Score.Score2);
+            Assert.True(RunUntil(() => ViewModel.Score.Score2 == 1));
+            Assert.True(ViewModel.Clock.Seconds >= 13);
+
+            Click("RewindButton");
+            Assert.True(RunUntil(() => ViewModel.Score.Score2 == 0));
+            Assert.Equal(1, ViewModel.Score.Score1);
+            Assert.True(RunUntil(() => ViewModel.Score.Score1 == 0));
+            Assert.True(ViewModel.Clock.Seconds < 6);
+        }
+
+        [Fact]
         public void StopsPastTheLastFrame()
         {
             Start(gameData);
