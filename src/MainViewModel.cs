@@ -45,7 +45,7 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
 
         /// <summary>
         /// Each frame index from 0 to FrameCount - 1 gets one list. That list holds any clock
-        /// ticks and goals, one ball update and one update per player.
+        /// ticks and goals, one ball update, one update per player and any highlight's start.
         /// </summary>
         private Dictionary<int, IList<IGameUpdate>> updatesByFrame = new Dictionary<int, IList<IGameUpdate>>();
 
@@ -237,6 +237,7 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
             CreateScoreUpdates(result.Score2Updates, GameTeam.Team2, updates);
             CreateBallUpdates(result, updates);
             CreatePlayerUpdates(result, updates);
+            CreateSpeedUpdates(result, updates);
         }
 
         private void CreateClockUpdates(GameData result, IDictionary<int, IList<IGameUpdate>> updates)
@@ -317,6 +318,14 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
                 playerData.Y[actualFrameIndex + 1],
                 playerData.Angle[actualFrameIndex],
                 playerData.Angle[actualFrameIndex + 1]);
+        }
+
+        private void CreateSpeedUpdates(GameData result, IDictionary<int, IList<IGameUpdate>> updates)
+        {
+            foreach (var highlight in result.Highlights) {
+                // A highlight is watched at normal speed.
+                updates[highlight.StartFrame].Add(new SpeedUpdate(this, normalSpeed));
+            }
         }
 
         /// <summary>

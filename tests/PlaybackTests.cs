@@ -146,6 +146,7 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Tests
             ViewModel.Speed = 5;
             Assert.True(RunUntil(() => ViewModel.Score.Score1 == 1));
             Assert.Equal(0, ViewModel.Score.Score2);
+            ViewModel.Speed = 5;
             Assert.True(RunUntil(() => ViewModel.Score.Score2 == 1));
             Assert.True(ViewModel.Clock.Seconds >= 13);
 
@@ -161,8 +162,26 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Tests
         {
             Start(gameData);
             ViewModel.Speed = 10;
+            Assert.True(RunUntil(() => ViewModel.Speed == 1));
+            ViewModel.Speed = 10;
             Assert.True(RunUntil(() => !ViewModel.IsActive));
             Assert.Equal(19, ViewModel.Clock.Seconds);
+        }
+
+        [Fact]
+        public void HighlightBringsSpeedBackToNormalOnce()
+        {
+            Start(gameData);
+            ViewModel.Speed = 4;
+            Assert.True(RunUntil(() => ViewModel.Speed == 1));
+            Assert.True(ViewModel.Clock.Seconds >= 5);
+
+            ViewModel.Speed = 3;
+            Click("RewindButton");
+            Assert.True(RunUntil(() => ViewModel.Clock.Seconds < 4));
+            Click("PlayButton");
+            Assert.True(RunUntil(() => ViewModel.Clock.Seconds >= 6));
+            Assert.Equal(3, ViewModel.Speed);
         }
 
         [Fact]
