@@ -19,13 +19,17 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Tests
         }
 
         [Fact]
-        public void SelectConverterMatchesEnumNamesElseDefault()
+        public void SelectConverterMatchesEnumNamesAndNullElseDefault()
         {
             var converter = new SelectConverter { Default = "none" };
             converter.Options.Add("Defence", "blue");
             converter.Options.Add("goalkeeper", "yellow");
             Assert.Equal("yellow", converter.Convert(PlayerType.Goalkeeper, typeof(object), null, CultureInfo.InvariantCulture));
             Assert.Equal("none", converter.Convert(PlayerType.Attack, typeof(object), null, CultureInfo.InvariantCulture));
+
+            Assert.Equal("none", converter.Convert(null, typeof(object), null, CultureInfo.InvariantCulture));
+            converter.Options.Add(null, "empty");
+            Assert.Equal("empty", converter.Convert(null, typeof(object), null, CultureInfo.InvariantCulture));
         }
 
         [Fact]

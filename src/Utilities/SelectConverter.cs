@@ -45,11 +45,11 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Utilities
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            // For null input, the first option whose For is null wins; its Use is not returned but
-            // the SelectOption itself is.
+            // For null input, the first option whose For is null wins and its Use is returned, or
+            // Default where no option has a null For.
             if (value == null)
             {
-                return Options.FirstOrDefault(x => x.For == null) ?? Default;
+                return Options.Where(x => x.For == null).Select(x => x.Use).DefaultIfEmpty(Default).First();
             }
             else
             {
