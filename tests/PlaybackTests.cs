@@ -146,6 +146,7 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Tests
             ViewModel.Speed = 5;
             Assert.True(RunUntil(() => ViewModel.Score.Score1 == 1));
             Assert.Equal(0, ViewModel.Score.Score2);
+            // The highlight at 5 s brought the speed back to normal.
             ViewModel.Speed = 5;
             Assert.True(RunUntil(() => ViewModel.Score.Score2 == 1));
             Assert.True(ViewModel.Clock.Seconds >= 13);
@@ -191,11 +192,11 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Tests
             Start(gameData);
             ViewModel.Speed = 5;
             Player keeper = ViewModel.Players.ElementAt(2);
-            RunUntil(() =>
+            Assert.True(RunUntil(() =>
             {
                 Assert.True(Math.Abs(keeper.Angle) >= 170);
                 return ViewModel.Clock.Seconds >= 2;
-            });
+            }));
         }
 
         [Fact]
