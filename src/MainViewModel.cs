@@ -397,7 +397,8 @@ namespace EuroManager.Presentation.WebPortal.GameViewer
                 }
 
                 // process current frame
-                PerformUpdates(updatesByFrame[previousFrameIndex], elapsedTime, IsRewinding);
+                // The frame shown is performed, while rewinding too.
+                PerformUpdates(updatesByFrame[previousFrameIndex], elapsedTime, false);
             }
         }
 
