@@ -19,13 +19,13 @@ namespace EuroManager.Presentation.WebPortal.GameViewer.Utilities
 
         public object For
         {
-            get { return (object)GetValue(ForProperty); }
+            get { return GetValue(ForProperty); }
             set { SetValue(ForProperty, value); }
         }
 
         public object Use
         {
-            get { return (object)GetValue(UseProperty); }
+            get { return GetValue(UseProperty); }
             set { SetValue(UseProperty, value); }
         }
 
